@@ -75,6 +75,13 @@ public class ControlManager : MonoBehaviour
 		isInCharge = false;
 		playerController = PlayerLogicManager.Instance();
 		tutorial = ShopData.Instance.GetTutorialList();
+		EZInputDelegate[] skills = playerController.HANDSWORD ? new EZInputDelegate[] { SwordSkill1Event, SwordSkill2Event, SwordSkill3Event }
+			: playerController.HANDLONG ? new EZInputDelegate[] { LongSkill1Event, LongSkill2Event, LongSkill3Event }
+			: new EZInputDelegate[] { DoubleSkill1Event, DoubleSkill2Event, DoubleSkill3Event };
+		skill1.GetComponent<UIButton>().AddInputDelegate(skills[0]);
+		skill2.GetComponent<UIButton>().AddInputDelegate(skills[1]);
+		skill3.GetComponent<UIButton>().AddInputDelegate(skills[2]);
+		gunSkill.GetComponent<UIButton>().AddInputDelegate(FireWithGunEvent);
 	}
 	//////////////////////////////////////////
 	///tutorial

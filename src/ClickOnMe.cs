@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ClickOnMe : MonoBehaviour
+{
+	public GameObject FloorPanel;
+	
+	public void ShowFloor()
+	{
+		FloorPanel.SetActive(true);
+	}
+}

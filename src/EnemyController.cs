@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnemyController : MonoBehaviour
+{
+	public float HitPoint;
+}

@@ -1,0 +1,3 @@
+public class WhenPlayerUpgrade2Level : TutorialWindow
+{
+}
