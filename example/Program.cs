@@ -69,10 +69,6 @@ public static class Program
 			{
 				Input(button, INPUT_EVENT.TAP);
 			}
-			else
-			{
-				held.Add(button);
-			}
 		}
 		else if (button != null && command == "release")
 		{
@@ -84,6 +80,11 @@ public static class Program
 			output = "cannot: " + line + "\n";
 		}
 		Frame(0);
+		// A held button gets NO_CHANGE from the frame after the one it was pressed in.
+		if (command == "press" && button != null)
+		{
+			held.Add(button);
+		}
 		return output;
 	}
 
