@@ -24,7 +24,7 @@ namespace UnityEngine
 			GameObject copy = Copy(original as GameObject ?? ((Component)original).gameObject, null, map);
 			foreach (KeyValuePair<object, object> pair in map.ToArray())
 			{
-				for (Type t = pair.Key.GetType(); pair.Key is MonoBehaviour && t != typeof(Object); t = t.BaseType)
+				for (Type t = pair.Key.GetType(); pair.Key is Component && !(pair.Key is Transform) && t != typeof(Object); t = t.BaseType)
 				{
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
