@@ -24,7 +24,11 @@ namespace UnityEngine
 			GameObject copy = Copy(original as GameObject ?? ((Component)original).gameObject, null, map);
 			foreach (KeyValuePair<object, object> pair in map.ToArray())
 			{
-				for (Type t = pair.Key.GetType(); pair.Key is Component && !(pair.Key is Transform) && t != typeof(Object); t = t.BaseType)
+				if (!(pair.Key is Component) || pair.Key is Transform)
+				{
+					continue;
+				}
+				for (Type t = pair.Key.GetType(); t != typeof(Object); t = t.BaseType)
 				{
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
