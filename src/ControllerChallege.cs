@@ -136,8 +136,8 @@ public class ControllerChallege : MonoBehaviour
 			if (unlockFloor.Contains(i + 1))
 			{
 				fButton.controlIsEnabled = true;
-				// The delegate is added again on each call, so after repeated calls one tap can
-				// raise RequestFloor several times.
+				// Removed first, so that repeated calls leave one RequestFloor a tap.
+				fButton.RemoveInputDelegate(this.RequestFloor);
 				fButton.AddInputDelegate(this.RequestFloor);
 				
 				fButton.GetComponent<UIButton>().SetControlState(UIButton.CONTROL_STATE.ACTIVE);

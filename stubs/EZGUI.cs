@@ -35,6 +35,7 @@ public class UIButton : MonoBehaviour, IUIObject, IEZDragDrop
 
 	public void SetControlState(CONTROL_STATE state) { controlState = state; }
 	public void AddInputDelegate(EZInputDelegate del) { inputDelegate += del; }
+	public void RemoveInputDelegate(EZInputDelegate del) { inputDelegate -= del; }
 
 	public void OnInput(ref POINTER_INFO ptr)
 	{
