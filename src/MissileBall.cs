@@ -3,7 +3,7 @@ using UnityEngine;
 public class MissileBall : MonoBehaviour 
 {
 	WeaponBase attacker;
-	GameObject[] nowUSE;
+	GameObject[] targetEnemy;
 	/// <summary>
 	/// Seconds before the single explosion; afterwards it is set to 100 so the damage does not fire
 	/// again during the object's life.
@@ -15,7 +15,7 @@ public class MissileBall : MonoBehaviour
 		attacker = gameObject.GetComponentInChildren<WeaponBase>();
 		attacker.Owner = GameObject.FindWithTag("Player").GetComponent<PlayerLogicManager>();
 		// Enemies are captured once at spawn, so enemies appearing later are not hit.
-		nowUSE = GameObject.FindGameObjectsWithTag ("Enemy");
+		targetEnemy = GameObject.FindGameObjectsWithTag ("Enemy");
 	}
 	
 	// Update is called once per frame
@@ -33,7 +33,7 @@ public class MissileBall : MonoBehaviour
 			attacker.Damage = PlayerLogicManager.Instance().PlayerDamage * 
 				PlayerLogicManager.Instance().Skill5.SkillDamage
 				+PlayerLogicManager.Instance().Skill5.SkillDamageAdd;
-			AttackRegionSys.FireCapsuleDamage(5f,transform.position, attacker, Attacker.HurtType.POBATI,nowUSE);
+			AttackRegionSys.FireCapsuleDamage(5f,transform.position, attacker, Attacker.HurtType.POBATI,targetEnemy);
 			stayT = 100f;
 		}
 	}

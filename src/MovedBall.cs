@@ -29,13 +29,13 @@ public class MovedBall : MonoBehaviour
 		foreach (var item in targetEnemy) {
 			var enemy = item.GetComponent<EnemyController>();
 			if(enemy.HitPoint > 0){
-				Vector3 _offset1 = enemy.transform.position - this.transform.position;
-				_offset1.y = 0;
-				float _len1 = _offset1.magnitude;
-				if(_len1 < _lenMin){
+				Vector3 _offset = enemy.transform.position - this.transform.position;
+				_offset.y = 0;
+				float _len = _offset.magnitude;
+				if(_len < _lenMin){
 					// Shrinking the bound keeps the nearest; it must be reset to 120 before a new
 					// search.
-					_lenMin = _len1;
+					_lenMin = _len;
 					finalTarget = enemy.transform;
 				}
 			}
