@@ -35,7 +35,7 @@ public class ControllerChallege : MonoBehaviour
 		{
 			GameObject container = new GameObject("BtnContainer");
 			container.AddComponent("UIListItemContainer");
-			GameObject g = (GameObject)Object.Instantiate(ChallegeItem, new Vector3(0,0,0), Quaternion.identity);
+			GameObject g = (GameObject)Object.Instantiate(ChallegeItem, Vector3.zero, Quaternion.identity);
 			ChallegeData itemPrefabScript = g.GetComponent<ChallegeData>();
 	        itemPrefabScript.CName.Text = Language.Get(MapNames[i]);
 	        itemPrefabScript.textHandler.SetOneTextIndex(MapNames[i]);
@@ -126,7 +126,7 @@ public class ControllerChallege : MonoBehaviour
 		}
 		
 		UIButton fButton = null;
-		int isNewFloor = 0;UIButton fl = null;
+		int newFloor = 0;UIButton newFloorButton = null;
 		int maxGate = ShopData.Instance.GetMaxGate();
 		for (int i = 0; i < floors.Length; i++)
 		{
@@ -136,36 +136,36 @@ public class ControllerChallege : MonoBehaviour
 			if (unlockFloor.Contains(i + 1))
 			{
 				fButton.controlIsEnabled = true;
-				// Removed first, so that repeated calls leave one RequestFloor a tap.
+				// Removed first, so that repeated calls leave one RequestFloor per tap.
 				fButton.RemoveInputDelegate(this.RequestFloor);
 				fButton.AddInputDelegate(this.RequestFloor);
 				
-				fButton.GetComponent<UIButton>().SetControlState(UIButton.CONTROL_STATE.ACTIVE);
+				fButton.SetControlState(UIButton.CONTROL_STATE.ACTIVE);
 				// The loop leaves the highest unlocked floor here, and the highlight effect moves
 				// onto it.
-				isNewFloor = i + 1;fl = fButton;
+				newFloor = i + 1;newFloorButton = fButton;
 			}
 			else
 			{
-				fButton.GetComponent<UIButton>().SetControlState(UIButton.CONTROL_STATE.DISABLED);
+				fButton.SetControlState(UIButton.CONTROL_STATE.DISABLED);
 				fButton.controlIsEnabled = false;
 			}
 		}
-		if (isNewFloor > 0 && fl != null)
+		if (newFloor > 0 && newFloorButton != null)
 		{
 			
 			ControllerFloor cf = GetComponent<ControllerFloor>();
-			cf.LoadGoodItem(gate,isNewFloor);
+			cf.LoadGoodItem(gate,newFloor);
 			
 			// The effect is hidden once everything is cleared: floor 10 of stage 1 when maxGate is
 			// over 10, or maxGate reaching 20.
-			if ((isNewFloor == 10 && maxGate > 10 && gate==1) || (maxGate == 20))
+			if ((newFloor == 10 && maxGate > 10 && gate==1) || (maxGate == 20))
 			{
 				effect.SetActive(false);
 			}
 			else
 			{
-				effect.transform.parent = fl.transform;
+				effect.transform.parent = newFloorButton.transform;
 				effect.transform.localPosition = new Vector3(0,0, -1);
 				effect.SetActive(true);
 			}
@@ -174,7 +174,6 @@ public class ControllerChallege : MonoBehaviour
 		{
 			effect.SetActive(false);
 		}
-		fButton = null;
 	}
 	
 	void RequestFloor(ref POINTER_INFO ptr)
