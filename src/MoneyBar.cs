@@ -7,7 +7,7 @@ public class MoneyBar : MonoBehaviour
 	//石头数量飞起来
     public GameObject stoneNumFly;
     public GameObject coinNumFly;
-    string cionString;
+    string coinString;
     string stoneString;
 
 	void Start()
